@@ -1,8 +1,6 @@
 using System.Windows.Controls;
 using Microsoft.VisualStudio.ArchitectureTools.Extensibility.Uml;
-using Microsoft.VisualStudio.Modeling.Diagrams;
 
-using Microsoft.VisualStudio.Uml;
 using Microsoft.VisualStudio.Uml.Classes;
 using Microsoft.VisualStudio.Uml.Interactions;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using IoTEAM.Model.FPAModel.Enumerations;
 using IoTEAM.Resources;
-using Microsoft.VisualStudio.Uml.Actions;
 using Microsoft.VisualStudio.Uml.Classes;
 using Microsoft.VisualStudio.Uml.Interactions;
 
