@@ -77,7 +77,7 @@ namespace IoTEAM.Model.FPAModel.Classes
                 {
                     if (item.Equals(tf) && tf.Type != item.Type)
                     {
-                        string message = StringResources.TF + " " + tf.Name + ": " + StringResources.AddTFAttempt + StringResources.CurrentType + tf.Type + StringResources.DefinedType + item.Type;
+                        string message = StringResources.TF + " " + item.Name + ": " + StringResources.AddTFAttempt + StringResources.CurrentType + tf.Type + StringResources.DefinedType + item.Type;
                         log.Warning(message);
                     }
                 }
