@@ -59,7 +59,7 @@ namespace Microsoft.VisualStudio.Uml.Interactions
         /// </summary>
         public Lifeline AddLifeline(string name, IType type, bool isActor = false)
         {
-            Lifeline lifeline = new Lifeline(this, type, isActor) { Name = name, Owner = this };
+            Lifeline lifeline = new Lifeline(this, type, isActor) { Name = name };
             modelStore.Add(lifeline);
             return lifeline;
         }
@@ -83,7 +83,6 @@ namespace Microsoft.VisualStudio.Uml.Interactions
 
         private Message Add(Message message)
         {
-            message.Owner = this;
             Messages.Add(message);
             modelStore.Add(message);
             return message;
@@ -99,6 +98,7 @@ namespace Microsoft.VisualStudio.Uml.Interactions
         {
             this.interaction = interaction;
             this.type = type;
+            Owner = interaction;
             IsActor = isActor;
         }
 
@@ -141,6 +141,7 @@ namespace Microsoft.VisualStudio.Uml.Interactions
         public Message(Interaction interaction, Lifeline source, Lifeline target, MessageSort sort, IOperation operation, Message call)
         {
             Interaction = interaction;
+            Owner = interaction;
             SourceLifeline = source;
             TargetLifeline = target;
             MessageSort = sort;
