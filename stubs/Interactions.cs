@@ -158,11 +158,11 @@ namespace Microsoft.VisualStudio.Uml.Interactions
         public MessageSort MessageSort { get; private set; }
 
         /// <summary>
-        /// The called operation; a reply gives the operation of its call.
+        /// The called operation; a reply has none of its own, its call holds it.
         /// </summary>
         public IOperation GetOperation()
         {
-            return call != null ? call.GetOperation() : operation;
+            return operation;
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using IoTEAM.Model.FPAModel.Classes;
 using IoTEAM.Model.FPAModel.Enumerations;
 using IoTEAM.Model.TPAModel.Classes;
 using IoTEAM.Model.TPAModel.Enumerations;
@@ -5,6 +6,7 @@ using IoTEAM.Resources;
 using IoTEAM.ViewModel;
 using Microsoft.VisualStudio.Uml.Classes;
 using Microsoft.VisualStudio.Uml.Interactions;
+using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
@@ -51,8 +53,9 @@ namespace IoTEAM.Tests
             Assert.Equal(0.9, details.FactorValue, 6);
             Assert.Equal(9, details.DynamicTestPoints, 6);
 
-            details.IsUserImportanceHigh = false;
+            details.IsUserImportanceHigh = true;
             details.ChangeSelectedRadioButtonCommand.Execute(StringResources.UserImportance);
+            details.IsUserImportanceNormal = false;
 
             Assert.Equal(UserImportance.High, details.UserImportance);
             Assert.Equal(12, details.DynamicTestPoints, 6);
@@ -75,7 +78,7 @@ namespace IoTEAM.Tests
             FunctionDependentFactorViewModel details = Details(Model.Ordering().Analyse(), 0);
             var raised = Model.Raised(details);
 
-            typeof(FunctionDependentFactorViewModel).GetProperty(option).SetValue(details, false);
+            typeof(FunctionDependentFactorViewModel).GetProperty(option).SetValue(details, true);
 
             Assert.True((bool)typeof(FunctionDependentFactorViewModel).GetProperty(option).GetValue(details));
             Assert.Equal(factorValue, details.FactorValue, 6);
@@ -104,6 +107,20 @@ namespace IoTEAM.Tests
             Assert.Equal(Interfacing.Low, output.Interfacing);
             Assert.True(output.IsInterfacingLow);
             Assert.Equal(new[] { "ModificationInfo", "Interfacing", "IsInterfacingLow", "IsInterfacingNormal", "IsInterfacingHigh", "FactorValue", "DynamicTestPoints" }, raised);
+        }
+
+        [Fact]
+        public void AnInputModifyingIlfsThatNoOtherFunctionUsesHasLowInterfacing()
+        {
+            TransactionalFunction input = new TransactionalFunction { Type = TFType.EI, TFMessagesList = new List<Message>() };
+            foreach (string name in new[] { "order", "stock" })
+            {
+                DataFunction ilf = new DataFunction { Name = name };
+                input.AddNewDataFunction(ilf);
+                ilf.AddNewTransactionalFunction(input);
+            }
+
+            Assert.Equal(Interfacing.Low, new FunctionDependentFactor(input).Interfacing);
         }
 
         [Fact]

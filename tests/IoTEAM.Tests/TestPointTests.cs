@@ -37,7 +37,7 @@ namespace IoTEAM.Tests
             MainViewModel wizard = Model.Ordering().Analyse();
             var raised = Model.Raised(wizard);
 
-            wizard.IsSuitabilityVeryImportant = false;
+            wizard.IsSuitabilityVeryImportant = true;
 
             Assert.True(wizard.IsSuitabilityVeryImportant);
             Assert.False(wizard.IsSuitabilityNormallyImportant);
@@ -45,6 +45,10 @@ namespace IoTEAM.Tests
             Assert.Equal(9 * 1.1875, wizard.DynamicTestPointsForAllFunctions, 6);
             Assert.Equal(new[] { "Suitability", "IsSuitabilityTotallyUnimportant", "IsSuitabilityRelativelyUnimportant", "IsSuitabilityNormallyImportant",
                 "IsSuitabilityVeryImportant", "IsSuitabilityExtremelyImportant" }.Concat(QualityFigures), raised);
+
+            wizard.IsSuitabilityNormallyImportant = false;
+
+            Assert.True(wizard.IsSuitabilityVeryImportant);
         }
 
         [Theory]
@@ -63,7 +67,7 @@ namespace IoTEAM.Tests
             string characteristic = new[] { "Suitability", "Security", "Usability", "Efficiency" }.Single(c => option.StartsWith("Is" + c));
             var raised = Model.Raised(wizard);
 
-            Write(wizard, option, false);
+            Write(wizard, option, true);
 
             Assert.Equal(qualityFactor, wizard.QualityDependentFactorValue, 6);
             Assert.Equal(9 * qualityFactor, wizard.TotalTestPoints, 6);
@@ -168,7 +172,7 @@ namespace IoTEAM.Tests
             MainViewModel wizard = Model.Ordering().Analyse();
             var raised = Model.Raised(wizard);
 
-            Write(wizard, option, false);
+            Write(wizard, option, true);
 
             Assert.True((bool)typeof(MainViewModel).GetProperty(option).GetValue(wizard));
             Assert.Equal(sum / 21.0, wizard.EnvironmentalFactorValue, 6);
@@ -188,7 +192,7 @@ namespace IoTEAM.Tests
             MainViewModel wizard = Model.Ordering().Analyse();
             var raised = Model.Raised(wizard);
 
-            Write(wizard, option, false);
+            Write(wizard, option, true);
 
             Assert.True((bool)typeof(MainViewModel).GetProperty(option).GetValue(wizard));
             Assert.Equal(9 * allowance, wizard.TotalTestHours, 6);

@@ -113,6 +113,23 @@ namespace IoTEAM.Tests
         }
 
         [Fact]
+        public void AChainOfCallsBackToTheActorReferencesEachDataFunction()
+        {
+            Model model = new Model();
+            Lifeline user = model.Actor();
+            Lifeline order = model.Object("order", "number");
+            Lifeline stock = model.Object("stock", "item");
+            model.Call(user, order, Model.Op("place", "item"));
+            model.Call(order, stock, Model.Op("reserve", "item"));
+            model.Call(stock, user, Model.Op("show", "item"));
+
+            TransactionalFunction function = model.TransactionalFunctions().Single();
+
+            Assert.Equal(3, function.TFMessagesList.Count);
+            Assert.Equal(new[] { "order", "stock" }, function.FTRList.Select(d => d.Name));
+        }
+
+        [Fact]
         public void TheCallsOfAnActorWithoutClassAreLeftoverPairs()
         {
             Model model = Model.Ordering();

@@ -41,21 +41,21 @@ namespace IoTEAM.ViewModel
         public bool IsUserImportanceLow
         {
             get => UserImportance == UserImportance.Low;
-            // The assigned value is ignored: any write, true or false, selects Low. The same holds
-            // for every flag setter below.
-            set => UserImportance = UserImportance.Low;
+            // Writing true selects Low; writing false keeps the current choice. The same holds for
+            // every flag setter below.
+            set => UserImportance = value ? UserImportance.Low : UserImportance;
         }
 
         public bool IsUserImportanceNormal
         {
             get => UserImportance == UserImportance.Normal;
-            set => UserImportance = UserImportance.Normal;
+            set => UserImportance = value ? UserImportance.Normal : UserImportance;
         }
 
         public bool IsUserImportanceHigh
         {
             get => UserImportance == UserImportance.High;
-            set => UserImportance = UserImportance.High;
+            set => UserImportance = value ? UserImportance.High : UserImportance;
         }
 
 
@@ -80,19 +80,19 @@ namespace IoTEAM.ViewModel
         public bool IsUsageIntensityLow
         {
             get => UsageIntensity == UsageIntensity.FewTimesADay;
-            set => UsageIntensity = UsageIntensity.FewTimesADay;
+            set => UsageIntensity = value ? UsageIntensity.FewTimesADay : UsageIntensity;
         }
 
         public bool IsUsageIntensityNormal
         {
             get => UsageIntensity == UsageIntensity.ManyTimesADay;
-            set => UsageIntensity = UsageIntensity.ManyTimesADay;
+            set => UsageIntensity = value ? UsageIntensity.ManyTimesADay : UsageIntensity;
         }
 
         public bool IsUsageIntensityHigh
         {
             get => UsageIntensity == UsageIntensity.Continuously;
-            set => UsageIntensity = UsageIntensity.Continuously;
+            set => UsageIntensity = value ? UsageIntensity.Continuously : UsageIntensity;
         }
 
         /// <summary>
@@ -128,19 +128,19 @@ namespace IoTEAM.ViewModel
         public bool IsComplexityLow
         {
             get => Complexity == Complexity.LessThan6Condistions;
-            set => Complexity = Complexity.LessThan6Condistions;
+            set => Complexity = value ? Complexity.LessThan6Condistions : Complexity;
         }
 
         public bool IsComplexityNormal
         {
             get => Complexity == Complexity.From6To11Conditions;
-            set => Complexity = Complexity.From6To11Conditions;
+            set => Complexity = value ? Complexity.From6To11Conditions : Complexity;
         }
 
         public bool IsComplexityHigh
         {
             get => Complexity == Complexity.MoreThan11Conditions;
-            set => Complexity = Complexity.MoreThan11Conditions;
+            set => Complexity = value ? Complexity.MoreThan11Conditions : Complexity;
         }
 
         public Uniformity Uniformity
@@ -163,13 +163,13 @@ namespace IoTEAM.ViewModel
         public bool IsSimilarToAnother
         {
             get => Uniformity == Uniformity.SimilarToAnother;
-            set => Uniformity = Uniformity.SimilarToAnother;
+            set => Uniformity = value ? Uniformity.SimilarToAnother : Uniformity;
         }
 
         public bool IsNonSimilarToAnother
         {
             get => Uniformity == Uniformity.NonSimilarToAnother;
-            set => Uniformity = Uniformity.NonSimilarToAnother;
+            set => Uniformity = value ? Uniformity.NonSimilarToAnother : Uniformity;
         }
 
         public Dictionary<DataFunction, bool> ModificationInfo => functionDependentFactor.ILFsModifiedByFunctionDictionary;

@@ -369,12 +369,12 @@ namespace IoTEAM.ViewModel
             {
                 return this.Suitability == QualityCharacteristicImportance.TotallyUnimportant;
             }
-            // The assigned value is ignored: writing either true or false selects
-            // TotallyUnimportant. Every Is... property in this class follows this rule and selects
-            // its own option on any write.
+            // Writing true selects TotallyUnimportant. Writing false, as the button of the old
+            // choice does when another is picked, keeps the current choice. Every Is... property
+            // in this class follows this rule.
             set
             {
-                this.Suitability = QualityCharacteristicImportance.TotallyUnimportant;
+                this.Suitability = value ? QualityCharacteristicImportance.TotallyUnimportant : this.Suitability;
             }
         }
 
@@ -389,7 +389,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.Suitability = QualityCharacteristicImportance.RelativelyUnimportant;
+                this.Suitability = value ? QualityCharacteristicImportance.RelativelyUnimportant : this.Suitability;
             }
         }
 
@@ -404,7 +404,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.Suitability = QualityCharacteristicImportance.NormallyImportant;
+                this.Suitability = value ? QualityCharacteristicImportance.NormallyImportant : this.Suitability;
             }
         }
 
@@ -419,7 +419,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.Suitability = QualityCharacteristicImportance.VeryImportant;
+                this.Suitability = value ? QualityCharacteristicImportance.VeryImportant : this.Suitability;
             }
         }
 
@@ -434,7 +434,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.Suitability = QualityCharacteristicImportance.ExtremelyImportant;
+                this.Suitability = value ? QualityCharacteristicImportance.ExtremelyImportant : this.Suitability;
             }
         }
 
@@ -476,7 +476,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.Security = QualityCharacteristicImportance.TotallyUnimportant;
+                this.Security = value ? QualityCharacteristicImportance.TotallyUnimportant : this.Security;
             }
         }
 
@@ -491,7 +491,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.Security = QualityCharacteristicImportance.RelativelyUnimportant;
+                this.Security = value ? QualityCharacteristicImportance.RelativelyUnimportant : this.Security;
             }
         }
 
@@ -506,7 +506,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.Security = QualityCharacteristicImportance.NormallyImportant;
+                this.Security = value ? QualityCharacteristicImportance.NormallyImportant : this.Security;
             }
         }
 
@@ -521,7 +521,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.Security = QualityCharacteristicImportance.VeryImportant;
+                this.Security = value ? QualityCharacteristicImportance.VeryImportant : this.Security;
             }
         }
 
@@ -536,7 +536,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.Security = QualityCharacteristicImportance.ExtremelyImportant;
+                this.Security = value ? QualityCharacteristicImportance.ExtremelyImportant : this.Security;
             }
         }
 
@@ -578,7 +578,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.Usability = QualityCharacteristicImportance.TotallyUnimportant;
+                this.Usability = value ? QualityCharacteristicImportance.TotallyUnimportant : this.Usability;
             }
         }
 
@@ -593,7 +593,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.Usability = QualityCharacteristicImportance.RelativelyUnimportant;
+                this.Usability = value ? QualityCharacteristicImportance.RelativelyUnimportant : this.Usability;
             }
         }
 
@@ -608,7 +608,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.Usability = QualityCharacteristicImportance.NormallyImportant;
+                this.Usability = value ? QualityCharacteristicImportance.NormallyImportant : this.Usability;
             }
         }
 
@@ -623,7 +623,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.Usability = QualityCharacteristicImportance.VeryImportant;
+                this.Usability = value ? QualityCharacteristicImportance.VeryImportant : this.Usability;
             }
         }
 
@@ -638,7 +638,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.Usability = QualityCharacteristicImportance.ExtremelyImportant;
+                this.Usability = value ? QualityCharacteristicImportance.ExtremelyImportant : this.Usability;
             }
         }
 
@@ -680,7 +680,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.Efficiency = QualityCharacteristicImportance.TotallyUnimportant;
+                this.Efficiency = value ? QualityCharacteristicImportance.TotallyUnimportant : this.Efficiency;
             }
         }
 
@@ -695,7 +695,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.Efficiency = QualityCharacteristicImportance.RelativelyUnimportant;
+                this.Efficiency = value ? QualityCharacteristicImportance.RelativelyUnimportant : this.Efficiency;
             }
         }
 
@@ -710,7 +710,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.Efficiency = QualityCharacteristicImportance.NormallyImportant;
+                this.Efficiency = value ? QualityCharacteristicImportance.NormallyImportant : this.Efficiency;
             }
         }
 
@@ -725,7 +725,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.Efficiency = QualityCharacteristicImportance.VeryImportant;
+                this.Efficiency = value ? QualityCharacteristicImportance.VeryImportant : this.Efficiency;
             }
         }
 
@@ -740,7 +740,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.Efficiency = QualityCharacteristicImportance.ExtremelyImportant;
+                this.Efficiency = value ? QualityCharacteristicImportance.ExtremelyImportant : this.Efficiency;
             }
         }
 
@@ -909,7 +909,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.TestTools = TestTools.QueryLanguageAndRecordAndPlayback;
+                this.TestTools = value ? TestTools.QueryLanguageAndRecordAndPlayback : this.TestTools;
             }
         }
 
@@ -924,7 +924,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.TestTools = TestTools.QueryLanguage;
+                this.TestTools = value ? TestTools.QueryLanguage : this.TestTools;
             }
         }
 
@@ -939,7 +939,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.TestTools = TestTools.None;
+                this.TestTools = value ? TestTools.None : this.TestTools;
             }
         }
 
@@ -976,7 +976,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.DevelopmentTesting = DevelopmentTesting.TestingPlanWithTestCasesAndResults;
+                this.DevelopmentTesting = value ? DevelopmentTesting.TestingPlanWithTestCasesAndResults : this.DevelopmentTesting;
             }
         }
 
@@ -991,7 +991,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.DevelopmentTesting = DevelopmentTesting.TestingPlan;
+                this.DevelopmentTesting = value ? DevelopmentTesting.TestingPlan : this.DevelopmentTesting;
             }
         }
 
@@ -1006,7 +1006,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.DevelopmentTesting = DevelopmentTesting.None;
+                this.DevelopmentTesting = value ? DevelopmentTesting.None : this.DevelopmentTesting;
             }
         }
 
@@ -1043,7 +1043,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.TestBasis = TestBasis.StandardsAndInspections;
+                this.TestBasis = value ? TestBasis.StandardsAndInspections : this.TestBasis;
             }
         }
 
@@ -1058,7 +1058,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.TestBasis = TestBasis.Standards;
+                this.TestBasis = value ? TestBasis.Standards : this.TestBasis;
             }
         }
 
@@ -1073,7 +1073,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.TestBasis = TestBasis.None;
+                this.TestBasis = value ? TestBasis.None : this.TestBasis;
             }
         }
 
@@ -1110,7 +1110,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.DevelopmentEnvironment = DevelopmentEnvironment.Used4GLWithDBMS;
+                this.DevelopmentEnvironment = value ? DevelopmentEnvironment.Used4GLWithDBMS : this.DevelopmentEnvironment;
             }
         }
 
@@ -1125,7 +1125,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.DevelopmentEnvironment = DevelopmentEnvironment.Used4GLWith3GL;
+                this.DevelopmentEnvironment = value ? DevelopmentEnvironment.Used4GLWith3GL : this.DevelopmentEnvironment;
             }
         }
 
@@ -1140,7 +1140,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.DevelopmentEnvironment = DevelopmentEnvironment.Used3GL;
+                this.DevelopmentEnvironment = value ? DevelopmentEnvironment.Used3GL : this.DevelopmentEnvironment;
             }
         }
 
@@ -1178,7 +1178,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.TestEnvironment = TestEnvironment.OldKnown;
+                this.TestEnvironment = value ? TestEnvironment.OldKnown : this.TestEnvironment;
             }
         }
 
@@ -1193,7 +1193,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.TestEnvironment = TestEnvironment.NewSimilar;
+                this.TestEnvironment = value ? TestEnvironment.NewSimilar : this.TestEnvironment;
             }
         }
 
@@ -1208,7 +1208,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.TestEnvironment = TestEnvironment.NewUnknown;
+                this.TestEnvironment = value ? TestEnvironment.NewUnknown : this.TestEnvironment;
             }
         }
 
@@ -1245,7 +1245,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.Testware = Testware.DataSetAndTestCases;
+                this.Testware = value ? Testware.DataSetAndTestCases : this.Testware;
             }
         }
 
@@ -1260,7 +1260,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.Testware = Testware.DataSet;
+                this.Testware = value ? Testware.DataSet : this.Testware;
             }
         }
 
@@ -1275,7 +1275,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.Testware = Testware.None;
+                this.Testware = value ? Testware.None : this.Testware;
             }
         }
 
@@ -1312,7 +1312,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.TeamSize = TeamSize.LessThan5;
+                this.TeamSize = value ? TeamSize.LessThan5 : this.TeamSize;
             }
         }
 
@@ -1327,7 +1327,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.TeamSize = TeamSize.From5To10;
+                this.TeamSize = value ? TeamSize.From5To10 : this.TeamSize;
             }
         }
 
@@ -1342,7 +1342,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.TeamSize = TeamSize.MoreThan10;
+                this.TeamSize = value ? TeamSize.MoreThan10 : this.TeamSize;
             }
         }
 
@@ -1378,7 +1378,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.ManagementTools = PlanningAndControlTools.TimeAndDefects;
+                this.ManagementTools = value ? PlanningAndControlTools.TimeAndDefects : this.ManagementTools;
             }
         }
 
@@ -1393,7 +1393,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.ManagementTools = PlanningAndControlTools.TimeOrDefects;
+                this.ManagementTools = value ? PlanningAndControlTools.TimeOrDefects : this.ManagementTools;
             }
         }
 
@@ -1408,7 +1408,7 @@ namespace IoTEAM.ViewModel
             }
             set
             {
-                this.ManagementTools = PlanningAndControlTools.None;
+                this.ManagementTools = value ? PlanningAndControlTools.None : this.ManagementTools;
             }
         }
         #endregion

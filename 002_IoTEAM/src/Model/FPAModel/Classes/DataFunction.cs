@@ -275,7 +275,8 @@ namespace IoTEAM.Model.FPAModel.Classes
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            // Built from what Equals compares, so equal data functions share a hash.
+            return (Name == null ? 0 : Name.GetHashCode()) ^ (DFClassifier == null ? 0 : DFClassifier.GetHashCode());
         }
 
         public bool CoversLifeline(Lifeline lifeline)

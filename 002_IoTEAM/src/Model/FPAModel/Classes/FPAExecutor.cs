@@ -844,7 +844,7 @@ namespace IoTEAM.Model.FPAModel.Classes
             Message lastMsg = messages[messagesCount - 1];
 
             // Message i must start from the data function that message i-1 targeted. For actor to
-            // D1 to D2 to actor, D1 is collected and df ends as D2.
+            // D1 to D2 to actor, D1 and D2 are collected and df ends as D2.
             DataFunction df = GetDataFunctionLifeline(firstMsg.TargetLifeline);
             bool connection = true;
             List<DataFunction> intermediateLifelines = new List<DataFunction>();
@@ -862,6 +862,12 @@ namespace IoTEAM.Model.FPAModel.Classes
 
                 intermediateLifelines.Add(df);
                 df = GetDataFunctionLifeline(messages[i].TargetLifeline);
+            }
+
+            // The data function that returns to the actor is referenced too.
+            if (connection == true && df != null)
+            {
+                intermediateLifelines.Add(df);
             }
 
             int numOfMsgParameters = GetMessageParametersNumber(lastMsg);
@@ -1100,7 +1106,7 @@ namespace IoTEAM.Model.FPAModel.Classes
                 if (messagesUsedInTFs.Contains(msg) || msg.SourceLifeline == null || msg.TargetLifeline == null ||
                     (msg.SourceLifeline.IsActor == false && IsDataFunctionLifeline(msg.SourceLifeline) == false) ||
                     (msg.TargetLifeline.IsActor == false && IsDataFunctionLifeline(msg.TargetLifeline) == false) ||
-                    (msg.GetOperation() == null) ||
+                    ((msg.MessageSort == MessageSort.Reply ? msg.GetOppositeMessage() as Message : msg).GetOperation() == null) ||
                     (
                         (msg.SourceLifeline.IsActor && msg.TargetLifeline.IsActor) || (IsDataFunctionLifeline(msg.SourceLifeline) && IsDataFunctionLifeline(msg.TargetLifeline))
                     )
@@ -1116,8 +1122,8 @@ namespace IoTEAM.Model.FPAModel.Classes
             {
                 Message msg = msgI as Message;
 
-                // The kept messages have exactly one actor end and one data-function end, and they
-                // have an operation.
+                // The kept messages have exactly one actor end and one data-function end, and they,
+                // or the call of a reply, have an operation.
                 List<Message> potentialSequence = new List<Message>();
 
                 // If one of the messages is a reply message, we should always use the opposite direction for the potential sequence

@@ -86,12 +86,13 @@ namespace IoTEAM.Model.TPAModel.Classes
                     }
                 }
                 // Example: one modified ILF shared with three other functions gives count 1 and
-                // countOfOperations 3, so Low. The same ILF shared with seven gives Normal.
-                if (count == 0 || (count == 1 && countOfOperations <= 5) || (count >= 2 && count <= 5 && countOfOperations == 1))
+                // countOfOperations 3, so Low. The same ILF shared with seven gives Normal. No
+                // other function counts as one.
+                if (count == 0 || (count == 1 && countOfOperations <= 5) || (count >= 2 && count <= 5 && countOfOperations <= 1))
                 {
                     return Interfacing.Low;
                 }
-                else if ((count == 1 && countOfOperations > 5) || (count >= 2 && count <= 5 && countOfOperations >= 2 && countOfOperations <= 5) || (count > 5 && countOfOperations == 1))
+                else if ((count == 1 && countOfOperations > 5) || (count >= 2 && count <= 5 && countOfOperations >= 2 && countOfOperations <= 5) || (count > 5 && countOfOperations <= 1))
                 {
                     return Interfacing.Normal;
                 }
