@@ -864,11 +864,9 @@ namespace IoTEAM.Model.FPAModel.Classes
                 df = GetDataFunctionLifeline(messages[i].TargetLifeline);
             }
 
-            // The data function that returns to the actor is referenced too.
-            if (connection == true && df != null)
-            {
-                intermediateLifelines.Add(df);
-            }
+            // The data function that returns to the actor is referenced too. The list is read only
+            // when the chain held.
+            intermediateLifelines.Add(df);
 
             int numOfMsgParameters = GetMessageParametersNumber(lastMsg);
 
