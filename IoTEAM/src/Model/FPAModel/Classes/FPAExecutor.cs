@@ -90,7 +90,7 @@ namespace IoTEAM.Model.FPAModel.Classes
                 // Attributes are de-duplicated by name only, and the first one found wins. The
                 // class itself is visited before its bases, so its own attribute hides a base
                 // attribute of the same name.
-                if (attributes.Any(a => (a).Name == (attr).Name) == false)
+                if (attributes.Any(a => a.Name == attr.Name) == false)
                 {
                     attributes.Add(attr);
                 }
@@ -108,7 +108,7 @@ namespace IoTEAM.Model.FPAModel.Classes
                     // attributes. Other ends are ignored.
                     if (memberEnd != null && memberEnd.IsNavigableOwned)
                     {
-                        if (attributes.Any(a => (a).Name == (memberEnd).Name) == false)
+                        if (attributes.Any(a => a.Name == memberEnd.Name) == false)
                         {
                             attributes.Add(memberEnd);
                         }
@@ -123,7 +123,7 @@ namespace IoTEAM.Model.FPAModel.Classes
                 // Generals are not walked from here.
                 foreach (IProperty attr in interfaceRealization.Contract.OwnedAttributes)
                 {
-                    if (attributes.Any(a => (a).Name == (attr).Name) == false)
+                    if (attributes.Any(a => a.Name == attr.Name) == false)
                     {
                         attributes.Add(attr);
                     }
@@ -161,7 +161,7 @@ namespace IoTEAM.Model.FPAModel.Classes
             // Find attributes in Class OwnedProperty attribute.
             foreach (IProperty attr in umlInterface.OwnedAttributes)
             {
-                if (attributes.Any(a => (a).Name == (attr).Name) == false)
+                if (attributes.Any(a => a.Name == attr.Name) == false)
                 {
                     attributes.Add(attr);
                 }
@@ -177,7 +177,7 @@ namespace IoTEAM.Model.FPAModel.Classes
                     MemberEnd memberEnd = property as MemberEnd;
                     if (memberEnd != null && memberEnd.IsNavigableOwned)
                     {
-                        if (attributes.Any(a => (a).Name == (memberEnd).Name) == false)
+                        if (attributes.Any(a => a.Name == memberEnd.Name) == false)
                         {
                             attributes.Add(memberEnd);
                         }
@@ -668,7 +668,7 @@ namespace IoTEAM.Model.FPAModel.Classes
             {
                 // Types are compared by reference on the IType objects, so they must be the same
                 // model element, not just share a name.
-                if (df.Attributes.Any(attr => (attr).Name == (argument).Name && (attr).Type == (argument).Type) == false)
+                if (df.Attributes.Any(attr => attr.Name == argument.Name && attr.Type == argument.Type) == false)
                 {
                     return false;
                 }
@@ -710,9 +710,7 @@ namespace IoTEAM.Model.FPAModel.Classes
 
                 // If every parameter is an attribute of the data function, the data is returned as
                 // stored, which is a query. Otherwise it is derived, which is an output.
-                bool X = AreAllMessageArgumentsSameAsDFAttributes(msg, df);
-
-                if (X == true)
+                if (AreAllMessageArgumentsSameAsDFAttributes(msg, df))
                 {
                     tf.Type = TFType.EQ;
                 }
@@ -770,9 +768,7 @@ namespace IoTEAM.Model.FPAModel.Classes
             {
                 TransactionalFunction tf = new TransactionalFunction();
 
-                bool X = AreAllMessageArgumentsSameAsDFAttributes(secondMsg, dfInSecond);
-
-                if (X == true)
+                if (AreAllMessageArgumentsSameAsDFAttributes(secondMsg, dfInSecond))
                 {
                     tf.Type = TFType.EQ;
                 }
@@ -880,9 +876,7 @@ namespace IoTEAM.Model.FPAModel.Classes
 
                 // The data function compared with the last message is the target of the
                 // second-to-last message.
-                bool X = AreAllMessageArgumentsSameAsDFAttributes(lastMsg, df);
-
-                if (X == true)
+                if (AreAllMessageArgumentsSameAsDFAttributes(lastMsg, df))
                 {
                     tf.Type = TFType.EQ;
                 }
@@ -1096,7 +1090,7 @@ namespace IoTEAM.Model.FPAModel.Classes
             
             // Loop from the last position to the first one.
             // Warning: Don't use foreach, because collection which is changed within the loop causes an exception.
-            for (int i = allMessagesI.Count() - 1; !(i < 0); i--)
+            for (int i = allMessagesI.Count() - 1; i >= 0; i--)
             {
                 Message msg = allMessagesI[i] as Message;
 
