@@ -47,7 +47,7 @@ namespace IoTEAM.Model.FPAModel.Classes
                 // and UFPCount also throw until at least one attribute is set.
                 if (Attributes != null)
                 {
-                    int count = (Attributes.Count());
+                    int count = Attributes.Count();
                     if (count < 1)
                     {
                         throw new ArgumentOutOfRangeException("value", StringResources.DETMinValue);
@@ -267,9 +267,9 @@ namespace IoTEAM.Model.FPAModel.Classes
             }
             else
             {
-                DataFunction TempDF = obj as DataFunction;
+                DataFunction other = obj as DataFunction;
                 // Equal when the names match and both refer to the same classifier instance.
-                return this.Name == TempDF.Name && this.DFClassifier == TempDF.DFClassifier;
+                return this.Name == other.Name && this.DFClassifier == other.DFClassifier;
             }
         }
 

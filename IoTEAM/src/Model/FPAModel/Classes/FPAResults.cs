@@ -13,13 +13,13 @@ namespace IoTEAM.Model.FPAModel.Classes
     public class FPAResults
     {
 
-        private List<TransactionalFunction> transactionalFuncions = new List<TransactionalFunction>();
+        private List<TransactionalFunction> transactionalFunctions = new List<TransactionalFunction>();
         private int tfCount = 0;
 
         private List<DataFunction> dataFunctions = new List<DataFunction>();
         private LogWriter log;
 
-        public List<TransactionalFunction> TransactionalFunctions { get { return transactionalFuncions; } }
+        public List<TransactionalFunction> TransactionalFunctions { get { return transactionalFunctions; } }
         public int TFCount { get { return tfCount; } }
 
         public List<DataFunction> DataFunctions { get { return dataFunctions;} }
